@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class StaticWord {
+	//store page
+	public static string androidMarket = "market://details?id=" + Application.bundleIdentifier;
+}
