@@ -29,6 +29,7 @@ public static class Scenes {
 		var feed = Make("DNA_feed", null, true).AddComponent<DNAFeed>();
 		feed.effect = Make("DNA_feed_effect", null, true);
 		feed.sound = new AudioClip("DNA_feed_sound");
+		feed.transform.position = new Vector3(0, 6, 0);
 		var feedNew = Make("DNA_feed_new", null, true).AddComponent<DNAFeed_new>();
 		feedNew.transform.position = new Vector3(0, 6, 0);
 		feedNew.effect1 = Make("Eat_effect1", null, true);

@@ -24,6 +24,12 @@ public class Game {
 		Engine.Step();
 	}
 	
+	//runs frames until done, for at most that long
+	protected static void Until (Func<bool> done, float seconds) {
+		for (int i = 0; i < seconds / Time.deltaTime && !done(); i++) Engine.Step();
+		Assert.True(done());
+	}
+	
 	protected static string Text (string obj) { return GameObject.Find(obj).GetComponent<Text>().text; }
 	protected static float Fill () { return GameObject.Find("Progress_fill").GetComponent<Image>().fillAmount; }
 	protected string[] Lines () { return output.ToString().Split('\n', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries); }
