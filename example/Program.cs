@@ -115,8 +115,14 @@ public static class Program {
 				else if (w[0] == "wait" && w.Length == 2) Engine.Run(float.Parse(w[1]));
 				else if (w[0] == "show") Show();
 				else if (w[0] == "pause" || w[0] == "resume") Engine.Pause(w[0] == "pause");
-				else if (w[0] == "load" && w.Length == 2 && Engine.scenes.ContainsKey(w[1])) {
+				else if (w[0] == "load" && w.Length == 2 && !Engine.scenes.ContainsKey(w[1])) Console.WriteLine("no scene " + w[1]);
+				else if (w[0] == "load" && w.Length == 2) {
 					Engine.Load(w[1]);
+					Engine.Step();
+				}
+				else if ((w[0] == "press" || w[0] == "move") && w.Length == 3 || w[0] == "release" && w.Length == 1) {
+					//a finger on the screen, in pixels
+					Input.Finger(w[0] != "release", w.Length == 1 ? Input.mousePosition : new Vector3(float.Parse(w[1]), float.Parse(w[2]), 0));
 					Engine.Step();
 				}
 				else if (w.Length < 2 || w.Length > 3) Console.WriteLine("unknown command: " + line);

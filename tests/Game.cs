@@ -14,6 +14,7 @@ public class Game {
 		PlayerPrefs.DeleteAll();
 		foreach (var p in prefs) PlayerPrefs.SetInt(p.key, p.value);
 		Console.SetOut(output);
+		Input.Finger(false, Vector3.zero);
 		Scenes.Register();
 		Engine.Load(scene);
 		Engine.Step();

@@ -76,17 +76,47 @@ namespace UnityEngine {
 		public TouchPhase phase;
 	}
 	
+	//one finger on a phone's screen, in pixels
 	public static class Input {
-		public static Vector3 mousePosition;
-		public static int touchCount;
-		public static bool GetMouseButton (int button) { return false; }
-		public static Touch GetTouch (int index) { return new Touch(); }
-		internal static void Frame () {}
+		static bool down, wasDown;
+		static Vector3 at, last;
+		static Touch touch;
+		static GameObject held;
+		
+		public static Vector3 mousePosition { get { return at; } }
+		public static int touchCount { get; private set; }
+		public static bool GetMouseButton (int button) { return down; }
+		public static Touch GetTouch (int index) { return touch; }
+		
+		//not in Unity: the host puts the finger down, moves it, or lifts it
+		public static void Finger (bool isDown, Vector3 position) {
+			down = isDown;
+			at = position;
+		}
+		
+		//at the start of each frame: the touch's phase, then OnMouseDown or OnMouseDrag to the object under the finger
+		internal static void Frame () {
+			touchCount = down || wasDown ? 1 : 0;
+			touch.position = new Vector2(at.x, at.y);
+			touch.phase = !down ? TouchPhase.Ended : !wasDown ? TouchPhase.Began : at.x != last.x || at.y != last.y ? TouchPhase.Moved : TouchPhase.Stationary;
+			if (down && !wasDown) {
+				Vector3 p = Camera.main.ScreenToWorldPoint(at);
+				//the stand-in for a collider: within half a unit
+				held = Engine.scene.Where(o => o.activeInHierarchy && Vector3.Distance(o.transform.position, p) < 0.5f && o.components.OfType<MonoBehaviour>().Any(b => b.Has("OnMouseDown") || b.Has("OnMouseDrag")))
+					.OrderBy(o => Vector3.Distance(o.transform.position, p)).FirstOrDefault();
+				held?.Send("OnMouseDown", new object[0], false);
+			}
+			else if (down && held) held.Send("OnMouseDrag", new object[0], false);
+			if (!down) held = null;
+			wasDown = down;
+			last = at;
+		}
 	}
 	
+	//an orthographic camera centred on the origin that shows y from -5 to 5 over the height of a 540 by 960 screen
 	public class Camera {
 		public static Camera main = new Camera();
-		public Vector3 ScreenToWorldPoint (Vector3 p) { return p; }
+		public Vector3 ScreenToWorldPoint (Vector3 p) { return new Vector3((p.x - 270) / 96, (p.y - 480) / 96, p.z); }
 	}
 }
 
