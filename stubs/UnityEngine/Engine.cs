@@ -124,7 +124,7 @@ namespace UnityEngine {
 		
 		public void StartCoroutine (string method, object value) {
 			var m = Method(method);
-			Engine.Run(this, (IEnumerator)m.Invoke(this, BindingFlags.DoNotWrapExceptions, null, new[] { value }, null));
+			Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, BindingFlags.DoNotWrapExceptions, null, new[] { value }, null));
 		}
 	}
 	
@@ -189,7 +189,7 @@ namespace UnityEngine {
 			foreach (var b in Live()) b.Call("OnApplicationPause", paused);
 		}
 		
-		internal static void Run (MonoBehaviour owner, IEnumerator it) {
+		internal static void StartCoroutine (MonoBehaviour owner, IEnumerator it) {
 			var r = new Routine { owner = owner, it = it };
 			if (Advance(r)) routines.Add(r);
 		}
