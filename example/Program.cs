@@ -126,18 +126,24 @@ public static class Program {
 					Engine.Step();
 				}
 				else if (w.Length < 2 || w.Length > 3) Console.WriteLine("unknown command: " + line);
-				else if (GameObject.Find(w[0]) == null) Console.WriteLine("no object " + w[0]);
-				else {
-					//a tap on a button that sends METHOD to the object
-					if (w.Length == 2) GameObject.Find(w[0]).SendMessage(w[1]);
-					else GameObject.Find(w[0]).SendMessage(w[1], int.TryParse(w[2], out int n) ? n : float.Parse(w[2]));
-					Engine.Step();
-				}
+				else Tap(w);
 			}
 			catch (FormatException) {
 				Console.WriteLine("not a number: " + line);
 			}
 		}
+	}
+	
+	//a tap on a button that sends METHOD to the object
+	static void Tap (string[] w) {
+		var target = GameObject.Find(w[0]);
+		if (target == null) {
+			Console.WriteLine("no object " + w[0]);
+			return;
+		}
+		if (w.Length == 2) target.SendMessage(w[1]);
+		else target.SendMessage(w[1], int.TryParse(w[2], out int n) ? n : float.Parse(w[2]));
+		Engine.Step();
 	}
 	
 	//each active object with its position and what it shows
