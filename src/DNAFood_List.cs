@@ -18,7 +18,7 @@ public class DNAFood_List : MonoBehaviour {
 	
 	void AddFood(GameObject temp) {
 		Foods.Add(temp);
-		player.SendMessage("SetTargetFood",Foods[0].gameObject);
+		player.SendMessage("SetTargetFood",Foods[0]);
 	}
 	
 	/// <summary>
@@ -27,13 +27,13 @@ public class DNAFood_List : MonoBehaviour {
 	void RemoveFood(GameObject temp) {
 		Foods.Remove(temp);
 		if(Foods.Count > 0) {
-			player.SendMessage("SetTargetFood",Foods[0].gameObject);
+			player.SendMessage("SetTargetFood",Foods[0]);
 		}
 	}
 	
 	void RemoveAllFood() {
 		for(int i=0; i<Foods.Count; i++) {
-			Destroy(Foods[i].gameObject);
+			Destroy(Foods[i]);
 		}
 		Foods.Clear();
 	}
