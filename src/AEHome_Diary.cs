@@ -19,7 +19,6 @@ public class AEHome_Diary : MonoBehaviour {
 	//index
 	private int nowAlien;
 	
-	/// Hooks
 	void Start () {}
 	void Update () {}
 	

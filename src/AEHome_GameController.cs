@@ -50,7 +50,6 @@ public class AEHome_GameController : MonoBehaviour {
 	public static int count;
 	
 	
-	/// Hooks
 	void Awake () {
 		// Counts instances across scene loads, since the static field outlives each object.
 		count++;
