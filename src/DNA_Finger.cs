@@ -13,8 +13,7 @@ public class DNA_Finger : MonoBehaviour {
 	void FixedUpdate () {
 		// z is cleared after ScreenToWorldPoint so the object stays on the 2D plane.
 		if(Input.GetMouseButton(0)) {
-			Vector3 valueTemp = Input.mousePosition;
-			valueTemp = Camera.main.ScreenToWorldPoint(valueTemp);
+			Vector3 valueTemp = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 			valueTemp.z = 0;
 			transform.position = Vector3.MoveTowards(transform.position,valueTemp,Time.deltaTime * 100);
 		}
