@@ -183,9 +183,8 @@ public class AEHome_GameController : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The threshold grows as 20*n*(n+1)/2 + ... and matches 10n² + 10n for n = 1..14; at index 3
-	/// it is 320 = 10*16 + 10*16. The cost per feed is index + 1. Any index from 14 up takes the
-	/// else branch and pins fill to 1/1 = full, with a cost of 0.
+	/// The threshold is 20*(index+1)², so 320 at index 3. The cost per feed is index + 1. Any index
+	/// from 14 up takes the else branch and pins fill to 1/1 = full, with a cost of 0.
 	/// </summary>
 	void SetAllDNAData() {
 		if(nowMonster == 0) {
