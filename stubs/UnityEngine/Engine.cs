@@ -49,7 +49,6 @@ namespace UnityEngine {
 			if (inScene) Engine.Add(this);
 		}
 		
-		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public void SetActive (bool value) { active = value; }
 		
