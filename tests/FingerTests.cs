@@ -5,8 +5,7 @@ public class FingerTests : Game {
 	static Vector3 Pixels (Vector3 world) { return new Vector3(world.x * 96 + 270, world.y * 96 + 480, 0); }
 	
 	static GameObject FoodOut () {
-		GameObject.Find("MyGameController").SendMessage("FeedDNA_new");
-		Engine.Step();
+		Tap("MyGameController", "FeedDNA_new");
 		var food = GameObject.Find("DNA_feed_new(Clone)");
 		Input.Finger(true, Pixels(food.transform.position));
 		Engine.Step();
